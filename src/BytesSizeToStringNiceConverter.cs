@@ -12,10 +12,13 @@ namespace Utils
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
+            // A null size shows NullValue, which stays null where it was never set.
+            if (value == null)
+                return NullValue;
+
             double size;
 
-            // Null and any other type, such as short or decimal, fall through to 0 and show "0.0
-            // B".
+            // Any other type, such as short or decimal, falls through to 0 and shows "0.0 B".
             if (value is int)
                 size = (int)value;
             else if (value is uint)
